@@ -1,0 +1,301 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+using renvofen.micaps3;
+
+namespace renvofen.micaps3
+{
+    /// <summary>
+    /// Plug-in entry: adds two toolbar buttons, tracks the map mouse position and claims its own
+    /// data files by header or XML flag.
+    /// </summary>
+    public class nwpCreTestFormat : TestFormatClass, IUserMessageHandler
+    {
+        /// <summary>
+        /// Static, so each form is shared by every instance and reused across clicks until it is
+        /// disposed.
+        /// </summary>
+        static public gridDataHandle gdForm;
+        static public nwpPntLines npl;
+
+        public event UIMessage createdMessages;
+        public void FireUIMessage(string type, object param)
+        {
+            // Every message goes out as "DataReady" whatever type arrives; param must be a string
+            // or null, otherwise the cast throws InvalidCastException.
+            if (createdMessages != null)
+                createdMessages("DataReady", (string)param);
+        }
+
+        public bool createUIMessage = false;
+        public bool CreateUIMessage
+        {
+            get { return createUIMessage; }
+        }
+
+        protected C_Map map;
+        private Panel viewAreaA;
+        public string openFileName = null;
+
+        public static float mouseLon, mouselat;
+
+        public nwpCreTestFormat()
+        {
+            deployPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "/modual/nwpcredit";
+            registeredName = "RENVOFEN_MICAPS_NWPCREDIT";
+
+            // Set to true so the host knows this plug-in raises UI messages.
+            createUIMessage = true;
+        }
+
+        public C_Map Map//实现了获取
+
+        {
+            get { return map; }
+            set { map = value; }
+        }
+
+        public void InitializedUI(C_Map map0, Panel viewArea, MenuStrip ms, ToolStrip ts, ref ArrayList userAddedTool)
+        {
+            map = map0;
+            viewAreaA = viewArea;
+
+            ToolStripButton amdar_ProfileToolStripButton = new ToolStripButton();
+            // FromFile throws if the bitmap is absent under deployPath, so both images must be
+            // deployed alongside the plug-in.
+            amdar_ProfileToolStripButton.Image = System.Drawing.Image.FromFile(deployPath + "/griddata.bmp");
+
+            amdar_ProfileToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            amdar_ProfileToolStripButton.ImageTransparentColor = Color.Magenta;
+            amdar_ProfileToolStripButton.Name = "amdar_ProfileToolStripButton";
+            amdar_ProfileToolStripButton.Size = new System.Drawing.Size(23, 22);
+            amdar_ProfileToolStripButton.Text = "&模式资料对比计算";
+            amdar_ProfileToolStripButton.Click += new System.EventHandler(ButtonClicked);
+            ts.Items.Add(amdar_ProfileToolStripButton);
+
+            ToolStripButton amdar_ProfileToolStripButton2 = new ToolStripButton();
+            amdar_ProfileToolStripButton2.Image = System.Drawing.Image.FromFile(deployPath + "/lines.bmp");
+
+            amdar_ProfileToolStripButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            amdar_ProfileToolStripButton2.ImageTransparentColor = Color.Magenta;
+            // Shares its Name with the first button, so a lookup by name finds whichever button
+            // the host checks first.
+            amdar_ProfileToolStripButton2.Name = "amdar_ProfileToolStripButton";
+            amdar_ProfileToolStripButton2.Size = new System.Drawing.Size(23, 22);
+            amdar_ProfileToolStripButton2.Text = "&模式资料时间曲线";
+            amdar_ProfileToolStripButton2.Click += new System.EventHandler(Button2Clicked);
+            ts.Items.Add(amdar_ProfileToolStripButton2);
+
+            UserAddedToolButtons uatb = new UserAddedToolButtons();
+            uatb.RegisteredName = "RENVOFEN_MICAPS_NWPCREDIT";//声明按钮属于某个plugin
+            // Only the first button is listed here; the time-curve button is added to the toolbar
+            // but not registered under the plug-in name.
+            ToolStripButton[] tsbs = { amdar_ProfileToolStripButton };//添加各个按钮实例
+
+            uatb.AddedButtons = tsbs;//添加
+        }
+
+        public void Resize(int width, int height)
+        {
+        }
+
+        public void ButtonClicked(Object sender, EventArgs e)
+        {
+            // The form is created on first click; a closed form is disposed and cannot be shown
+            // again, so it is rebuilt below.
+            if (gdForm == null)
+            {
+                gdForm = new gridDataHandle();//必须new在这儿，不能在InitializedUI里，其onload只执行了一次
+                // Attach the handler to every new instance; a rebuilt form would otherwise lose
+                // its link to createdMessages.
+                gdForm.sendMessage += new UIPanel(HandleMessageFromPanel);
+            }
+
+            if (gdForm.IsDisposed)
+            {
+                gdForm = new gridDataHandle();
+                gdForm.sendMessage += new UIPanel(HandleMessageFromPanel);
+            }
+
+            if (GlobalRes.popFormDisplayAlone)//仅本form
+            {
+                gdForm.TopLevel = true;
+                gdForm.TopMost = true;
+                if (GlobalRes.popFormDisplayScn2)
+                {
+                    // With fewer than two screens nothing is shown here, but Visible = true below
+                    // still displays the form at its default location.
+                    if (GlobalRes.screenNum >= 2)
+                    {
+                        gdForm.Location = new Point(GlobalRes.screens[1].WorkingArea.Left, GlobalRes.screens[1].WorkingArea.Top);
+                        gdForm.Show();
+                    }
+
+                }
+                else
+                {
+                    //最右下角
+                    gdForm.Location = new Point(GlobalRes.screens[0].WorkingArea.Width - gdForm.Width,
+                        GlobalRes.screens[0].WorkingArea.Height - gdForm.Height);
+                    gdForm.TopLevel = true;
+                    gdForm.Show();
+                }
+            }
+            else
+            {
+                // A form must stop being top-level before it can be parented inside the map view;
+                // setting Parent on a top-level form throws.
+                gdForm.TopLevel = false;
+                gdForm.Parent = map.ViewWidget;
+                gdForm.BringToFront();
+            }
+
+            gdForm.Visible = true;
+            gdForm.BringToFront();
+        }
+
+        public void Button2Clicked(Object sender, EventArgs e)
+        {
+            if (npl == null)
+            {
+                npl = new nwpPntLines();
+            }
+
+            if (npl.IsDisposed)
+            {
+                npl = new nwpPntLines();
+            }
+
+            if (GlobalRes.popFormDisplayAlone)//仅本form
+            {
+                npl.TopLevel = true;
+                npl.TopMost = true;
+                if (GlobalRes.popFormDisplayScn2)
+                {
+                    if (GlobalRes.screenNum >= 2)
+                    {
+                        npl.Location = new Point(GlobalRes.screens[1].WorkingArea.Left, GlobalRes.screens[1].WorkingArea.Top);
+                        //最大化
+                        npl.WindowState = FormWindowState.Maximized;
+                        npl.Show();
+                    }
+
+                }
+                else
+                {
+                    //最右下角
+                    npl.Location = new Point(GlobalRes.screens[0].WorkingArea.Width - npl.Width,
+                        GlobalRes.screens[0].WorkingArea.Height - npl.Height);
+                    npl.TopLevel = true;
+                    npl.Show();
+                }
+            }
+            else
+            {
+                npl.TopLevel = false;
+                npl.Parent = map.ViewWidget;
+                npl.BringToFront();
+            }
+
+            npl.Visible = true;
+            npl.BringToFront();
+        }
+
+        public void MapMessageHandler(C_Map map0, int mouseId, int actionId, int KEYStatus, Point scrPos, PointF lonlat, ArrayList objectsOnGraphic)
+        {
+            // Stored in statics so the forms can read the latest map coordinate without holding a
+            // reference to this object.
+            mouseLon = lonlat.X;
+            mouselat = lonlat.Y;
+        }
+
+        public void HandleMessageFromPanel(string type, object param)
+        {
+            FireUIMessage(type, param);
+        }
+
+        /// <summary>
+        /// Splits a line into at most 99 tokens; slot 0 holds the token count as a string and
+        /// tokens start at slot 1.
+        /// </summary>
+        public static string[] ToStringArray(string line)
+        {
+            string[] slecetedString = new string[100];
+            int wordStart = -1;
+            bool flagStored = false;
+            int tmpI = 1;
+            int maxChar;
+            int i;
+            // Only the first 100 characters are scanned, which keeps the token count within the
+            // 100-slot array.
+            if (line.Length > 100)
+                maxChar = 100;
+            else
+                maxChar = line.Length;
+
+            for (i = 0; i < maxChar; i++)
+            {
+                if ((line[i] >= '0' && line[i] <= '9') || line[i] == '.' || line[i] == '-' ||
+                    (line[i] >= 'a' && line[i] <= 'z') || (line[i] >= 'A' && line[i] <= 'Z') ||
+                    line[i] > 128)// 常规字符串started or not
+                {
+                    if (!flagStored)
+                    {
+                        flagStored = true;
+                        wordStart = i;
+                    }
+                }
+                else
+                {
+                    if (flagStored)
+                    {
+                        flagStored = false;
+                        slecetedString[tmpI] = line.Substring(wordStart, i - wordStart);
+                        tmpI = tmpI + 1;
+                    }
+                }
+            }
+            // A token still open at the end of the line is saved only when the last character is a
+            // digit; an empty line throws here.
+            if ((line[line.Length - 1] >= '0' && line[line.Length - 1] <= '9'))// 常规字符串started or not
+            {
+                slecetedString[tmpI] = line.Substring(wordStart, line.Length - wordStart);
+                tmpI = tmpI + 1;
+            }
+            slecetedString[0] = Convert.ToString(tmpI - 1);
+            return slecetedString;
+        }
+
+        public override string TestFormatByFileName(string filename)
+        {
+            return "no";
+        }
+
+        public override string TestFormatByXmlFlag(string xmlFlag)
+        {
+            if (xmlFlag == "RENVOFEN_MICAPS_NWPCREDIT") return "yes";
+            return "no";
+        }
+
+        public override string TestFormatByHeader(string header)
+        {
+            string r = "no";
+            string[] tmp = ToStringArray(header);
+            // The array always has 100 slots, so this check never fails; the real guard is the
+            // count in tmp[0].
+            if (tmp.Length < 2)
+            {
+                r = "no";
+                return r;
+            }
+            if (tmp[0] == "0") return r;
+            // A header matches when the first token is NWPCREDIT, in any case, and the second
+            // token is "1".
+            if (tmp[1].Trim().ToUpper() == "NWPCREDIT" && tmp[2].Trim() == "1")
+                r = "yes";
+
+            return r;
+        }
+    }
+}
