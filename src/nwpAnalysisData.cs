@@ -225,7 +225,7 @@ namespace renvofen.micaps3
             float[] w = new float[listBox1.Items.Count];
             // sp[0] must hold the weight count, followed by one weight per model. A count that
             // differs from the list size is rejected before any file is read.
-            string[] sp = GlobalRes.ToStringArray(textBox1.Text);
+            string[] sp = nwpCreTestFormat.ToStringArray(textBox1.Text);
             if (Convert.ToInt32(sp[0]) != listBox1.Items.Count)
             {
                 MessageBox.Show("错误数目" + sp[0] + "  " + textBox1.Text);

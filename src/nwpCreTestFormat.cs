@@ -16,7 +16,7 @@ namespace renvofen.micaps3
         /// Static, so each form is shared by every instance and reused across clicks until it is
         /// disposed.
         /// </summary>
-        static public gridDataHandle gdForm;
+        static public nwpAnalysisData gdForm;
         static public nwpPntLines npl;
 
         public event UIMessage createdMessages;
@@ -94,6 +94,7 @@ namespace renvofen.micaps3
             ToolStripButton[] tsbs = { amdar_ProfileToolStripButton };//添加各个按钮实例
 
             uatb.AddedButtons = tsbs;//添加
+            userAddedTool.Add(uatb);
         }
 
         public void Resize(int width, int height)
@@ -106,7 +107,7 @@ namespace renvofen.micaps3
             // again, so it is rebuilt below.
             if (gdForm == null)
             {
-                gdForm = new gridDataHandle();//必须new在这儿，不能在InitializedUI里，其onload只执行了一次
+                gdForm = new nwpAnalysisData();//必须new在这儿，不能在InitializedUI里，其onload只执行了一次
                 // Attach the handler to every new instance; a rebuilt form would otherwise lose
                 // its link to createdMessages.
                 gdForm.sendMessage += new UIPanel(HandleMessageFromPanel);
@@ -114,7 +115,7 @@ namespace renvofen.micaps3
 
             if (gdForm.IsDisposed)
             {
-                gdForm = new gridDataHandle();
+                gdForm = new nwpAnalysisData();
                 gdForm.sendMessage += new UIPanel(HandleMessageFromPanel);
             }
 

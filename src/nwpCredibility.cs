@@ -142,14 +142,14 @@ namespace renvofen.micaps3
                 
                 //第二行，起始时间
                 str = sr.ReadLine();
-                string[] strs = GlobalRes.ToStringArray(str);                
+                string[] strs = nwpCreTestFormat.ToStringArray(str);                
 
                 startDt = new DateTime(Convert.ToInt32(strs[1]) + 2000,
                 Convert.ToInt32(strs[2]), Convert.ToInt32(strs[3]), Convert.ToInt32(strs[4]), 0, 0);
 
                 //第三行,结束时间
                 str = sr.ReadLine();
-                strs = GlobalRes.ToStringArray(str);                
+                strs = nwpCreTestFormat.ToStringArray(str);                
                 endDt = new DateTime(Convert.ToInt32(strs[1]) + 2000,
                 Convert.ToInt32(strs[2]), Convert.ToInt32(strs[3]), Convert.ToInt32(strs[4]), 0, 0);
 
@@ -446,11 +446,11 @@ namespace renvofen.micaps3
             
             string line1,line2;
             line1 = sr.ReadLine();
-            string[] strs = GlobalRes.ToStringArray(line1);
+            string[] strs = nwpCreTestFormat.ToStringArray(line1);
             if (Convert.ToInt32(strs[0]) == 0 || strs[1] != "diamond" || strs[2] != "2")
                 return;
             line2 = sr.ReadLine();
-            strs = GlobalRes.ToStringArray(line2);
+            strs = nwpCreTestFormat.ToStringArray(line2);
             int year = Convert.ToInt32(strs[1]);
             if(year < 1000)
                 year += 2000;
@@ -463,7 +463,7 @@ namespace renvofen.micaps3
                 string line;
                 line = sr.ReadLine();
 
-                strs = GlobalRes.ToStringArray(line); 
+                strs = nwpCreTestFormat.ToStringArray(line); 
 
                 pNode[i] = new S_GK();
                 pNode[i].ID = Convert.ToInt32(strs[1]);
