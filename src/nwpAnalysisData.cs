@@ -129,7 +129,7 @@ namespace renvofen.micaps3
                 {
                     listBox1.Items.Add(nwpPath[currentGroup, k]);
                 }
-                // Sets equal starting weights; jichengCo is not read again here.
+                // Sets equal starting weights, which 相关系数权重 shows until 计算 replaces them.
                 jichengCo = new float[nwpPathNum[currentGroup]];
                 for (int k = 0; k < nwpPathNum[currentGroup]; k++)
                 {
@@ -369,6 +369,7 @@ namespace renvofen.micaps3
         /// </summary>
         unsafe private void button4_Click(object sender, EventArgs e)
         {
+            C_nwpCredibility.readClimate();
             TimeSpan ts3 = dateTimePicker2.Value - dateTimePicker1.Value;
             int detady = (int)ts3.TotalDays;
             anomean = new float[nwpPathNum[currentGroup]];
@@ -394,7 +395,7 @@ namespace renvofen.micaps3
             {
                 for (int i = 0; i < nwpPathNum[currentGroup]; i++)//i模式数
                 {
-                    imonth = saveTime.Month;
+                    imonth = saveTime.Month - 1;
                     string filestr;
                     string xx1, xx2, xx3;
                     xx1 = saveTime.ToString("yyMMdd");
@@ -459,8 +460,7 @@ namespace renvofen.micaps3
                         if (GlobalRes.micapsLog != null)
                             GlobalRes.micapsLog.WriteLine("LOG_82_分析场文件不存在" + filestr);
                     }
-                    // imonth is the month of the start date. It indexes climateH500 directly, so
-                    // that table's first dimension must allow index 12.
+                    // imonth is the month of the start date, from 0 as climateH500's months are.
                     ano[i, j] = calAnoCor(0, 90, 144, 37, imonth,
                         gdata1, gdata2, out nwprmse);
                 }
@@ -484,10 +484,11 @@ namespace renvofen.micaps3
             }
             for (int i = 0; i < nwpPathNum[currentGroup]; i++)
             {
-                // Weights are proportional to mean anomaly correlation. They are computed but go
-                // no further than this method.
+                // Weights are proportional to mean anomaly correlation. They are kept in
+                // jichengCo, which 相关系数权重 writes into textBox1.
                 w[i] = anomean[i] / vsum;
             }
+            jichengCo = w;
         }
 
         /// <summary>
@@ -586,6 +587,8 @@ namespace renvofen.micaps3
 
         private void radioButton2_CheckedChanged(object sender, EventArgs e)
         {
+            if (jichengCo != null)
+                textBox1.Text = string.Join(",", jichengCo);
         }
     }
 }
