@@ -69,8 +69,8 @@ namespace renvofen.micaps3
                     string lead = (s * 24).ToString("000");
                     string fn = nwpPath[group, k] + @"\" + dateTimePicker1.Value.ToString("yyMMdd") + comboBox2.Text.Trim() + "." + lead;
                     values[k, s] = float.NaN;
-                    float* mic4 = File.Exists(fn) ? nwpAnalysisData.readMicaps4(fn) : null;
-                    if (mic4 == null || *mic4 < 0)
+                    float* mic4 = nwpAnalysisData.readMicaps4(fn);
+                    if (*mic4 < 0)
                     {
                         if (GlobalRes.micapsLog != null)
                             GlobalRes.micapsLog.WriteLine("LOG_82_文件不存在" + fn);

@@ -74,7 +74,7 @@ namespace Tests
             fixed (float* p = block)
             {
                 float[] g = nwpAnalysisData.biInterpolation(p, 72, 19, 0, 90, 5, -5);
-                Assert.Equal(2.5f + 1000 * 87.5f, g[1 + 144 * 1]);       // lon 2.5, lat 87.5: middle of a cell
+                Assert.Equal(2.5f + 1000 * 87.5f, g[1 + 144 * 1]);    // lon 2.5, lat 87.5: middle of a cell
                 Assert.Equal(100f + 1000 * 60f, g[40 + 144 * 12]);     // lon 100, lat 60: a grid point
                 Assert.Equal(999999f, g[40 + 144 * 36]);              // lat 0: its cell reaches below the grid
             }
