@@ -99,7 +99,7 @@ namespace renvofen.micaps3
                     string[] sstr = System.Text.RegularExpressions.Regex.Split(str_key2, ",");
                     ntmp = sstr.Length;
                     nwpPath[j, i] = sstr[0].Trim();
-                    element[j, i] = sstr[ntmp - 2].Trim();
+                    element[j, i] = sstr[Math.Max(ntmp - 2, 0)].Trim();
                     level[j, i] = sstr[ntmp - 1].Trim();
                     
                 }
@@ -169,16 +169,17 @@ namespace renvofen.micaps3
             float[] interpgrid = new float[5328];
 
             // A source that is already 144x37 is copied straight across only when its origin and
-            // steps match the target. With any other origin or step it returns all zeros, not an
-            // interpolated grid.
+            // steps match the target. With any other origin or step it is interpolated below.
             if (isiz == 144 && jsiz == 37)
             {
                 if (slon == 0.0f && slat == +90.0f && latInter == -2.5f && lonInter == 2.5F)
+                {
                     for (int ic = 0; ic < 5328; ic++)
                     {
                         interpgrid[ic] = *(griddata + ic + 11);
                     }
-                return interpgrid;
+                    return interpgrid;
+                }
             }
 
             for (int i = 0; i < 144; i++)
@@ -190,9 +191,8 @@ namespace renvofen.micaps3
                     ilat = (int)((curlo - slon) / lonInter);
                     jlat = (int)((curla - slat) / latInter);
                     // Points whose surrounding cell falls outside the source block are set to
-                    // 999999. This test uses the flat index, so an ilat past the east edge can
-                    // wrap into the next row instead of being rejected.
-                    if (jlat * isiz + ilat < 0 || (jlat + 1) * isiz + ilat + 1 > isiz * jsiz)
+                    // 999999, as are points west or east of the source's columns.
+                    if (jlat * isiz + ilat < 0 || (jlat + 1) * isiz + ilat + 1 > isiz * jsiz || curlo < slon || curlo > slon + lonInter * (isiz - 1))
                     {
                         interpgrid[i + 144 * j] = 999999;
                         continue;
@@ -216,8 +216,8 @@ namespace renvofen.micaps3
 
         /// <summary>
         /// Builds the weighted mean of every model's grid for the chosen run and lead time, and
-        /// writes it to nwpense.txt. It returns false on a bad weight count, an empty list or a
-        /// failure to create the file.
+        /// writes it to nwpense.txt. It returns false on a bad weight count, an empty list, no
+        /// model file read or a failure to create the file.
         /// </summary>
         unsafe private bool aveCaculate()
         {
@@ -260,6 +260,7 @@ namespace renvofen.micaps3
                     elev = new float[forCnt];
             float[] mod5p;
             float[] gridcon = new float[5328];
+            float[] wcon = new float[5328];
             int allNum = 0;
 
             DateTime c_start = dateTimePicker4.Value;
@@ -281,8 +282,7 @@ namespace renvofen.micaps3
                 {
                     float* mic4 = readMicaps4(fnGen);
                     // A negative first header value marks a read failure. The model is skipped, so
-                    // it adds nothing to gridcon and the mean loses that weight share without
-                    // renormalising.
+                    // it adds nothing to gridcon nor to the weight the mean is divided by.
                     if (*(mic4) < 0)
                     {
                         if(!GlobalRes.noMessageBox)
@@ -306,9 +306,11 @@ namespace renvofen.micaps3
                         slo[k], sla[k], xinter[k], yinter[k]);
                     for (i = 0; i < 5328; i++)
                     {
-                        // Missing models keep weight, so the sum is not divided by allNum. Points
-                        // marked 999999 enter the sum as large values.
+                        // Points marked 999999 lie outside this model's grid and are left out;
+                        // wcon sums the weight that reached each point.
+                        if (mod5p[i] == 999999) continue;
                         gridcon[i] += mod5p[i] * w[k];
+                        wcon[i] += w[k];
                     }
                     allNum++;
                 }
@@ -322,9 +324,11 @@ namespace renvofen.micaps3
             {
                 for (i = 0; i < 5328; i++)
                 {
-                    gridcon[i] = gridcon[i] - 0;
+                    gridcon[i] = wcon[i] > 0 ? gridcon[i] / wcon[i] : 999999;
                 }
             }
+            else
+                return false;
             StreamWriter w2;
             try{
                 w2 = File.CreateText(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\modual\\nwpcredit\\nwpense.txt");
@@ -372,9 +376,10 @@ namespace renvofen.micaps3
             C_nwpCredibility.readClimate();
             TimeSpan ts3 = dateTimePicker2.Value - dateTimePicker1.Value;
             int detady = (int)ts3.TotalDays;
+            // detady is the whole number of days between the two pickers; nothing is scored
+            // without a day or a listed model.
+            if (detady < 1 || listBox1.Items.Count < 1) return;
             anomean = new float[nwpPathNum[currentGroup]];
-           // detady is the whole number of days between the two pickers. If it is zero, each
-           // model's mean divides by zero.
            ano = new float[nwpPathNum[currentGroup], detady];
             
             listBox2.Items.Clear();
@@ -387,15 +392,15 @@ namespace renvofen.micaps3
             DateTime applyTime;
             int insti ;//资料内插时段
              insti = Convert.ToInt32 (comboBox3.Text);
-             // The lead in hours becomes whole days for finding the verifying analysis. Example:
-             // 36 gives 1, so a 36-hour forecast is checked against the next day's analysis.
-             insti = insti / 24;
+             // The verifying analysis is the one valid insti hours after the run. Example: run 20
+             // with lead 36 is checked against the analysis of 08 two days later.
             saveTime = dateTimePicker1.Value;
             for (int j = 0; j < detady; j++)//j天数
             {
                 for (int i = 0; i < nwpPathNum[currentGroup]; i++)//i模式数
                 {
                     imonth = saveTime.Month - 1;
+                    gdata1 = gdata2 = null;
                     string filestr;
                     string xx1, xx2, xx3;
                     xx1 = saveTime.ToString("yyMMdd");
@@ -405,8 +410,8 @@ namespace renvofen.micaps3
                     if (xx3.Length == 2) xx3 = "0" + xx3;
                     filestr = listBox1.Items[i].ToString();
                     filestr = filestr + @"\" + xx1 + xx2 + "." + xx3;
-                    // If a file is missing or unreadable, gdata1 or gdata2 keeps its last grid,
-                    // which at first is a one-element array. The mod5p fill is never used.
+                    // If a file is missing or unreadable, gdata1 or gdata2 stays null and the model
+                    // gets no score that day. The mod5p fill is never used.
                     if (File.Exists(filestr))
                     {
                         float* mic4 = readMicaps4(filestr);
@@ -431,9 +436,9 @@ namespace renvofen.micaps3
                         if (GlobalRes.micapsLog != null)
                             GlobalRes.micapsLog.WriteLine("LOG_82_文件不存在" + filestr);
                     }
-                    applyTime = saveTime.AddDays(insti);
+                    applyTime = saveTime.Date.AddHours(Convert.ToInt32(xx2) + insti);
                     xx1 = applyTime.ToString("yyMMdd");
-                    xx2 = comboBox2.Text.Trim();
+                    xx2 = applyTime.ToString("HH");
                     filestr = listBox1.Items[i].ToString();
                     filestr = filestr + @"\" + xx1 + xx2 + ".000";
                     if (File.Exists(filestr))
@@ -461,7 +466,7 @@ namespace renvofen.micaps3
                             GlobalRes.micapsLog.WriteLine("LOG_82_分析场文件不存在" + filestr);
                     }
                     // imonth is the month of the start date, from 0 as climateH500's months are.
-                    ano[i, j] = calAnoCor(0, 90, 144, 37, imonth,
+                    ano[i, j] = gdata1 == null || gdata2 == null ? float.NaN : calAnoCor(0, 90, 144, 37, imonth,
                         gdata1, gdata2, out nwprmse);
                 }
                 saveTime = saveTime.AddDays(1);
@@ -469,11 +474,14 @@ namespace renvofen.micaps3
             for (int i = 0; i < nwpPathNum[currentGroup]; i++)
             {
                 anomean[i] = 0;
+                int scored = 0;
                 for (int j = 0; j < detady; j++)
                 {
+                    if (float.IsNaN(ano[i, j])) continue;
                     anomean [i]+= ano[i,j];
+                    scored++;
                 }
-                anomean[i] = anomean[i] / detady;
+                anomean[i] = anomean[i] / scored;
                 listBox2.Items.Add(anomean[i].ToString ());
             }
             float vsum = 0;

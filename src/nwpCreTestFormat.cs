@@ -89,9 +89,8 @@ namespace renvofen.micaps3
 
             UserAddedToolButtons uatb = new UserAddedToolButtons();
             uatb.RegisteredName = "RENVOFEN_MICAPS_NWPCREDIT";//声明按钮属于某个plugin
-            // Only the first button is listed here; the time-curve button is added to the toolbar
-            // but not registered under the plug-in name.
-            ToolStripButton[] tsbs = { amdar_ProfileToolStripButton };//添加各个按钮实例
+            // Both buttons are registered under the plug-in name.
+            ToolStripButton[] tsbs = { amdar_ProfileToolStripButton, amdar_ProfileToolStripButton2 };//添加各个按钮实例
 
             uatb.AddedButtons = tsbs;//添加
             userAddedTool.Add(uatb);
@@ -257,11 +256,10 @@ namespace renvofen.micaps3
                     }
                 }
             }
-            // A token still open at the end of the line is saved only when the last character is a
-            // digit; an empty line throws here.
-            if ((line[line.Length - 1] >= '0' && line[line.Length - 1] <= '9'))// 常规字符串started or not
+            // A token still open at the end of the scanned characters is saved too.
+            if (flagStored)// 常规字符串started or not
             {
-                slecetedString[tmpI] = line.Substring(wordStart, line.Length - wordStart);
+                slecetedString[tmpI] = line.Substring(wordStart, maxChar - wordStart);
                 tmpI = tmpI + 1;
             }
             slecetedString[0] = Convert.ToString(tmpI - 1);
@@ -283,9 +281,8 @@ namespace renvofen.micaps3
         {
             string r = "no";
             string[] tmp = ToStringArray(header);
-            // The array always has 100 slots, so this check never fails; the real guard is the
-            // count in tmp[0].
-            if (tmp.Length < 2)
+            // tmp[0] holds the token count; a header needs two tokens.
+            if (Convert.ToInt32(tmp[0]) < 2)
             {
                 r = "no";
                 return r;

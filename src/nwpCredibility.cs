@@ -162,6 +162,7 @@ namespace renvofen.micaps3
 
                 str = sr.ReadLine();
                 highPath = str.Trim();
+                sr.Close();
                 calNwpCredibility();
                 return "Sucess";
         }
@@ -211,8 +212,8 @@ namespace renvofen.micaps3
                 {//插值到0～90N ,0～357.5E 网格点
                     for (int i = 0; i < 144 * 37; i++)
                         newdata[i] = griddata[i + 4 + 7];
+                    return newdata;
                 }
-                return newdata;
             }
             for (int i = 0; i < 144; i++)
             {
@@ -224,7 +225,7 @@ namespace renvofen.micaps3
                     i0 = (int)((xo - slon) / lonInter);
                     j0 = (int)((yo - slat) / latInter);
 
-                    if (j0 * isiz + i0 < 0 || (j0 + 1) * isiz + i0 + 1 > isiz * jsiz)
+                    if (j0 * isiz + i0 < 0 || (j0 + 1) * isiz + i0 + 1 > isiz * jsiz || xo < slon || xo > slon + lonInter * (isiz - 1))
                     {
                         newdata[j * 144 + i] = NO_DATA;
                         continue;
@@ -258,7 +259,7 @@ namespace renvofen.micaps3
             {
                 for (int i = 0; i < 144 * 37; i++)
                     newdata[i] = 9999f;
-                return null;
+                return newdata;
             }
             else
             {
@@ -268,8 +269,8 @@ namespace renvofen.micaps3
                     {//插值到0～90N ,0～357.5E 网格点
                         for (int i = 0; i < 144 * 37; i++)
                             newdata[i] = griddata[i ];
+                        return newdata;
                     }
-                    return newdata;
                 }
                 
                 for (int i = 0; i < 144; i++)
@@ -282,7 +283,7 @@ namespace renvofen.micaps3
                         i0 = (int)((xo - slon) / lonInter);
                         j0 = (int)((yo - slat) / latInter);
 
-                        if (j0 * isiz + i0 < 0 || (j0 + 1) * isiz + i0 + 1 > isiz * jsiz)
+                        if (j0 * isiz + i0 < 0 || (j0 + 1) * isiz + i0 + 1 > isiz * jsiz || xo < slon || xo > slon + lonInter * (isiz - 1))
                         {
                             newdata[j * 144 + i] = NO_DATA;
                             continue;
@@ -448,7 +449,10 @@ namespace renvofen.micaps3
             line1 = sr.ReadLine();
             string[] strs = nwpCreTestFormat.ToStringArray(line1);
             if (Convert.ToInt32(strs[0]) == 0 || strs[1] != "diamond" || strs[2] != "2")
+            {
+                sr.Close();
                 return;
+            }
             line2 = sr.ReadLine();
             strs = nwpCreTestFormat.ToStringArray(line2);
             int year = Convert.ToInt32(strs[1]);
@@ -678,6 +682,7 @@ namespace renvofen.micaps3
                     griddataI = biInterpolation(fdataI,
                             oisiz, ojsiz, oslon, oslat, olonInter, olatInter);
                 }
+                pNode = null;
                 if (File.Exists(highPath + "\\" + filenameI))
                 {
                      readHigh(highPath + "\\" + filenameI);
@@ -700,8 +705,10 @@ namespace renvofen.micaps3
                         if(!GlobalRes.noMessageBox)
                         {
                             MessageBox.Show("没有资料" + dataPath + "\\" + filenameF);
-                            return ;
-                        }   
+                        }
+                        if (sw != null)
+                            sw.Close();
+                        return ;
                     }
                     griddataF = biInterpolation(fdataF,
                                oisiz, ojsiz, oslon, oslat, olonInter, olatInter);
@@ -713,8 +720,10 @@ namespace renvofen.micaps3
                           if(!GlobalRes.noMessageBox)
                           {
                               MessageBox.Show("没有资料" + dataPath + "\\" + filenameA);
-                              return ;
                           }
+                          if (sw != null)
+                              sw.Close();
+                          return ;
                       }
                       griddataA = biInterpolation(fdataA,
                                oisiz, ojsiz, oslon, oslat, olonInter, olatInter);

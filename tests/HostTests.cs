@@ -16,7 +16,7 @@ namespace Tests
                     new[] { host.toolbar.Items[0].Text, host.toolbar.Items[1].Text });
                 UserAddedToolButtons uatb = Assert.IsType<UserAddedToolButtons>(Assert.Single(host.userAddedTool));
                 Assert.Equal("RENVOFEN_MICAPS_NWPCREDIT", uatb.RegisteredName);
-                Assert.Same(host.toolbar.Items[0], Assert.Single(uatb.AddedButtons));
+                Assert.Equal(new[] { host.toolbar.Items[0], host.toolbar.Items[1] }, uatb.AddedButtons);
             }
         }
 
@@ -30,6 +30,7 @@ namespace Tests
                 Assert.Equal("no", host.plugin.TestFormatByHeader("NWPCREDIT 2"));
                 Assert.Equal("no", host.plugin.TestFormatByHeader("diamond 4 height"));
                 Assert.Equal("no", host.plugin.TestFormatByHeader("  "));
+                Assert.Equal("no", host.plugin.TestFormatByHeader(""));
                 string file = System.IO.Path.Combine(TestData.Dir("header"), "grid.000");
                 TestData.Native(file, (lon, lat) => 5000);
                 Assert.Equal("not claimed", host.OpenFile(file));

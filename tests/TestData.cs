@@ -31,7 +31,7 @@ namespace Tests
         }
 
         /// <summary>A 500 hPa field: the climate plus a wave that moves from day to day.</summary>
-        public static double Field(int day, double lon, double lat)
+        public static double Field(double day, double lon, double lat)
         {
             return Climate(lat) + 60 * Math.Sin((3 * lon + 40 * day) * Math.PI / 180) * Math.Cos((2 * lat + 10 * day) * Math.PI / 180);
         }
@@ -66,12 +66,13 @@ namespace Tests
             return v.ToString("F3", CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Writes nwpcredit.ini with one group holding the given model directories.</summary>
+        /// <summary>Writes nwpcredit.ini with one group holding the given model directories; the
+        /// entries after the first give the directory alone, without element and level.</summary>
         public static void Ini(params string[] dirs)
         {
             StringBuilder sb = new StringBuilder("[多模式资料集成]\n预设组数=1\n组1名称=test\n目录数-组1=" + dirs.Length + "\n");
             for (int i = 0; i < dirs.Length; i++)
-                sb.Append("组1资料目录" + (i + 1) + "=" + dirs[i] + ",height,500\n");
+                sb.Append("组1资料目录" + (i + 1) + "=" + dirs[i] + (i == 0 ? ",height,500" : "") + "\n");
             File.WriteAllText(Path.Combine(Deploy, "nwpcredit.ini"), sb.ToString(), Encoding.Default);
         }
 

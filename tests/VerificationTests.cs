@@ -13,20 +13,27 @@ namespace Tests
     {
         static readonly DateTime Day0 = new DateTime(2026, 12, 1, 20, 0, 0);
 
-        /// <summary>Model files from Day0 on: analyses (.000) and 24 and 48 hour forecasts.
-        /// The perfect model forecasts the later analyses on the native grid; the perturbed one adds
-        /// a wave, on a 1-degree grid.</summary>
+        /// <summary>Model files from Day0 on: analyses (.000) of 20 and of 08 and 24, 36 and 48 hour
+        /// forecasts. The perfect model forecasts the later analyses on the native grid; the perturbed
+        /// one adds a wave, on a 1-degree grid.</summary>
         static void Models(string perfect, string perturbed, int days)
         {
             for (int d = 0; d < days; d++)
-                foreach (int lead in new[] { 0, 24, 48 })
+                foreach (int lead in new[] { 0, 12, 24, 36, 48 })
                 {
-                    string name = Day0.AddDays(d).ToString("yyMMddHH") + "." + lead.ToString("000");
-                    int valid = d + lead / 24;
+                    // lead 12 stands for the next day's analysis of 08
+                    string name = lead == 12 ? Day0.AddDays(d).AddHours(12).ToString("yyMMddHH") + ".000"
+                        : Day0.AddDays(d).ToString("yyMMddHH") + "." + lead.ToString("000");
+                    double valid = d + lead / 24.0;
                     TestData.Native(Path.Combine(perfect, name), (lon, lat) => TestData.Field(valid, lon, lat));
                     TestData.OneDegree(Path.Combine(perturbed, name), (lon, lat) => TestData.Field(valid, lon, lat)
-                        + (lead == 0 ? 0 : 40 * Math.Cos((5 * lon + 3 * lat) * Math.PI / 180)));
+                        + (name.EndsWith(".000") ? 0 : 40 * Math.Cos((5 * lon + 3 * lat) * Math.PI / 180)));
                 }
+        }
+
+        static float[] Scores(nwpAnalysisData form)
+        {
+            return TestData.Find<ListBox>(form, "listBox2").Items.Cast<object>().Select(o => float.Parse(o.ToString())).ToArray();
         }
 
         static nwpAnalysisData ScoreDecember(HostWindow host, string perfect, string perturbed)
@@ -50,11 +57,23 @@ namespace Tests
         {
             using (HostWindow host = new HostWindow())
             {
-                nwpAnalysisData form = ScoreDecember(host, TestData.Dir("perfect"), TestData.Dir("perturbed"));
-                float[] scores = TestData.Find<ListBox>(form, "listBox2").Items.Cast<object>().Select(o => float.Parse(o.ToString())).ToArray();
+                string perfect = TestData.Dir("perfect");
+                nwpAnalysisData form = ScoreDecember(host, perfect, TestData.Dir("perturbed"));
+                float[] scores = Scores(form);
                 Assert.Equal(2, scores.Length);
                 Assert.Equal(1f, scores[0], 4);
                 Assert.InRange(scores[1], 0.1f, 0.99f);
+
+                // 36 hours after the run of 20 is verified by the analysis of 08
+                TestData.Find<ComboBox>(form, "comboBox3").Text = "36";
+                Button compute = TestData.Find<Button>(form, "button4");
+                compute.PerformClick();
+                Assert.Equal(1f, Scores(form)[0], 4);
+
+                // a day without the perfect model's forecast is left out of its mean
+                File.Delete(Path.Combine(perfect, "26120120.036"));
+                compute.PerformClick();
+                Assert.Equal(1f, Scores(form)[0], 4);
             }
         }
 
@@ -65,7 +84,7 @@ namespace Tests
             {
                 string perfect = TestData.Dir("perfect"), perturbed = TestData.Dir("perturbed");
                 nwpAnalysisData form = ScoreDecember(host, perfect, perturbed);
-                float[] scores = TestData.Find<ListBox>(form, "listBox2").Items.Cast<object>().Select(o => float.Parse(o.ToString())).ToArray();
+                float[] scores = Scores(form);
                 float[] w = { scores[0] / (scores[0] + scores[1]), scores[1] / (scores[0] + scores[1]) };
 
                 TestData.Find<RadioButton>(form, "radioButton2").Checked = true;
@@ -107,16 +126,40 @@ namespace Tests
             File.Delete(result);
 
             using (HostWindow host = new HostWindow())
+            {
                 Assert.Equal("Sucess", host.OpenFile(file));
 
-            string[] lines = File.ReadAllLines(result);
-            Assert.Equal(3, lines.Length);
-            foreach (string line in lines)
-            {
-                float[] v = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(float.Parse).ToArray();
-                Assert.Equal((float)Math.Sqrt(13.5), v[0], 2);
-                Assert.Equal(3.5f, v[1], 2);
-                Assert.Equal(new float[] { 1, 1, 0, 0, 0, 0, 0, 0, 0, 0 }, v.Skip(2).Select(x => (float)Math.Round(x, 4)));
+                Func<string, float[]> values = line => line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(float.Parse).ToArray();
+                string[] lines = File.ReadAllLines(result);
+                Assert.Equal(3, lines.Length);
+                foreach (string line in lines)
+                {
+                    float[] v = values(line);
+                    Assert.Equal((float)Math.Sqrt(13.5), v[0], 2);
+                    Assert.Equal(3.5f, v[1], 2);
+                    Assert.Equal(new float[] { 1, 1, 0, 0, 0, 0, 0, 0, 0, 0 }, v.Skip(2).Select(x => (float)Math.Round(x, 4)));
+                }
+
+                GlobalRes.noMessageBox = true;
+                try
+                {
+                    // the third day has no soundings: no errors, not the second day's
+                    File.Delete(Path.Combine(high, "26120320.000"));
+                    host.OpenFile(file);
+                    Assert.Equal(new float[] { 0, 0 }, values(File.ReadAllLines(result)[2]).Take(2));
+
+                    // a missing analysis, then a missing forecast, ends the run at that day
+                    File.Delete(Path.Combine(perfect, "26120520.000"));
+                    host.OpenFile(file);
+                    Assert.Equal(2, File.ReadAllLines(result).Length);
+                    File.Delete(Path.Combine(perfect, "26120220.048"));
+                    host.OpenFile(file);
+                    Assert.Single(File.ReadAllLines(result));
+                }
+                finally
+                {
+                    GlobalRes.noMessageBox = false;
+                }
             }
         }
     }

@@ -42,7 +42,7 @@ namespace HostExample
         public string OpenFile(string path)
         {
             string header = File.ReadAllLines(path, System.Text.Encoding.Default)[0];
-            if (header.Trim() == "" || plugin.TestFormatByHeader(header) != "yes")
+            if (plugin.TestFormatByHeader(header) != "yes")
                 return "not claimed";
             C_nwpCredibility chart = new C_nwpCredibility();
             chart.AddLayer(layers);
