@@ -66,9 +66,7 @@ namespace renvofen.micaps3
 
         private void nwpAnalysisData_Load(object sender, EventArgs e)
         {
-            bool go=false;
-            go=File.Exists(deploymentPath+"\\nwpcredit.ini");
-            if(!go)return;
+            if (!File.Exists(deploymentPath + "\\nwpcredit.ini")) return;
 
             int ntmp=0;
             IniFile ini = new IniFile(deploymentPath+"\\nwpcredit.ini");
@@ -255,9 +253,7 @@ namespace renvofen.micaps3
             float[] slo = new float[forCnt],
                     sla = new float[forCnt],
                     xinter = new float[forCnt],
-                    yinter = new float[forCnt],
-                    slev = new float[forCnt],
-                    elev = new float[forCnt];
+                    yinter = new float[forCnt];
             float[] mod5p;
             float[] gridcon = new float[5328];
             float[] wcon = new float[5328];
@@ -287,19 +283,12 @@ namespace renvofen.micaps3
                     {
                         if(!GlobalRes.noMessageBox)
                         MessageBox.Show("初始分析场文件不存在！");
-                        mod5p = new float[5328];
-                        for (i = 0; i < 5328; i++)
-                        {
-                            mod5p[i] = 9999;
-                        }
                         continue;
                     }
                     xsiz[k] = (int)(*(mic4 + 1));
                     ysiz[k] = (int)(*(mic4 + 2));
                     slo[k] = *(mic4 + 3);
                     sla[k] = *(mic4 + 4);
-                    slev[k] = *(mic4 + 5);
-                    elev[k] = *(mic4 + 6);
                     xinter[k] = *(mic4 + 7);
                     yinter[k] = *(mic4 + 8);
                     mod5p = biInterpolation(mic4, xsiz[k], ysiz[k],
@@ -360,10 +349,7 @@ namespace renvofen.micaps3
 
         public unsafe float* readMicaps4Data(string filename)
         {
-            float* gridData;
-
-            gridData = readMicaps4 (filename);
-            return gridData;
+            return readMicaps4(filename);
         }
 
         /// <summary>
@@ -383,9 +369,7 @@ namespace renvofen.micaps3
            ano = new float[nwpPathNum[currentGroup], detady];
             
             listBox2.Items.Clear();
-            float[] gdata1 = new float[1];
-            float[] gdata2 = new float[1];
-            float[] mod5p;
+            float[] gdata1, gdata2;
             float nwprmse;
             int imonth;
             DateTime saveTime;
@@ -411,7 +395,7 @@ namespace renvofen.micaps3
                     filestr = listBox1.Items[i].ToString();
                     filestr = filestr + @"\" + xx1 + xx2 + "." + xx3;
                     // If a file is missing or unreadable, gdata1 or gdata2 stays null and the model
-                    // gets no score that day. The mod5p fill is never used.
+                    // gets no score that day.
                     if (File.Exists(filestr))
                     {
                         float* mic4 = readMicaps4(filestr);
@@ -419,11 +403,6 @@ namespace renvofen.micaps3
                         {
                             if (!GlobalRes.noMessageBox)
                                 MessageBox.Show("初始分析场文件不存在！");
-                            mod5p = new float[5328];
-                            for (int ic = 0; ic < 5328; ic++)
-                            {
-                                mod5p[ic] = 9999;
-                            }
                         }
                         else
                         {
@@ -448,11 +427,6 @@ namespace renvofen.micaps3
                         {
                             if (!GlobalRes.noMessageBox)
                                 MessageBox.Show("初始分析场文件不存在！");
-                            mod5p = new float[5328];
-                            for (int ic = 0; ic < 5328; ic++)
-                            {
-                                mod5p[ic] = 9999;
-                            }
                         }
                         else
                         {
@@ -569,8 +543,6 @@ namespace renvofen.micaps3
             for (JJ = JJstart; JJ < JJstart + jjs; JJ++)
                 for (II = IIstart; II < IIstart + iis; II++)
                 {
-                    double xxT1 = gridFC[JJ * 144 + II];
-                    double xxT2 = gridAC[JJ * 144 + II];
                     goo += gridFC[JJ * 144 + II] * gridAC[JJ * 144 + II];
                     aa += gridFC[JJ * 144 + II] * gridFC[JJ * 144 + II];
                     bb += gridAC[JJ * 144 + II] * gridAC[JJ * 144 + II];

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using renvofen.micaps3;
 
 namespace renvofen.micaps3
 {
@@ -282,12 +281,7 @@ namespace renvofen.micaps3
             string r = "no";
             string[] tmp = ToStringArray(header);
             // tmp[0] holds the token count; a header needs two tokens.
-            if (Convert.ToInt32(tmp[0]) < 2)
-            {
-                r = "no";
-                return r;
-            }
-            if (tmp[0] == "0") return r;
+            if (Convert.ToInt32(tmp[0]) < 2) return r;
             // A header matches when the first token is NWPCREDIT, in any case, and the second
             // token is "1".
             if (tmp[1].Trim().ToUpper() == "NWPCREDIT" && tmp[2].Trim() == "1")

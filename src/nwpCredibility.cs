@@ -320,13 +320,13 @@ namespace renvofen.micaps3
                     float slat, float elat, int type)
         {
             int i, i0, j0;
-            float xo, yo, x1, y1;
+            float xo, yo;
             float dk, dj, dj2;
             if (pNode == null)
             {
                 return;
             }
-            int isiz = 144, jsiz = 37;
+            int isiz = 144;
             for (i = 0; i < pNode.Length; i++)
             {
                 pNode[i].isValid = false;
@@ -379,8 +379,6 @@ namespace renvofen.micaps3
             else
                 return;
             deployPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "/modual/nwpcredit";
-                         
-            string path = deployPath + "\\climate";
 
             BinaryReader br = new BinaryReader(File.OpenRead(deployPath + "\\HGT_CLIX.BIN"), System.Text.Encoding.Default);
             for (int k = 0; k < 12; k++)
@@ -392,7 +390,7 @@ namespace renvofen.micaps3
 
                         for (int i = 0; i < 144; i++)
                         {
-                            climateHX500[k * 3 + k2, i, j] = (float)(br.ReadSingle() / 10);
+                            climateHX500[k * 3 + k2, i, j] = br.ReadSingle() / 10;
                         }
                     }
                 }
@@ -400,15 +398,14 @@ namespace renvofen.micaps3
             for (int k = 0; k < 12; k++)
                 for (int j = 0; j < 37; j++)
                     for (int i = 0; i < 144; i++)
-                        climateH500[k, i, j] = (float)((climateHX500[k * 3 + 0, i, j] + climateHX500[k * 3 + 1, i, j] +
-                            climateHX500[k * 3 + 2, i, j]) / 3);
+                        climateH500[k, i, j] = (climateHX500[k * 3 + 0, i, j] + climateHX500[k * 3 + 1, i, j] +
+                            climateHX500[k * 3 + 2, i, j]) / 3;
             br.Close();
         }
 
         public float anoRel()
         {
-            float anoCor = 0;
-            return anoCor;
+            return 0;
         }
 
         float[] nmwGrid;
@@ -559,8 +556,6 @@ namespace renvofen.micaps3
             {
                 for (i = i0; i < i0 + isiz; i++)
                 {
-                    float tempF = anoGridF[j*144+i];
-                    float tempA = anoGridA[j * 144 + i];
                     xy += anoGridF[j * 144 + i] * anoGridA[j * 144 + i];
                     x2 += anoGridF[j * 144 + i] * anoGridF[j * 144 + i];
                     y2 += anoGridA[j * 144 + i] * anoGridA[j * 144 + i];
