@@ -258,7 +258,7 @@ namespace renvofen.micaps3
             if (griddata == null)
             {
                 for (int i = 0; i < 144 * 37; i++)
-                    newdata[i] = 9999f;
+                    newdata[i] = NO_DATA2;
                 return newdata;
             }
             else
@@ -669,7 +669,7 @@ namespace renvofen.micaps3
                     griddataI = new float[144 * 37];
                     for (int i = 0; i < 144 * 37; i++)
                     {
-                        griddataI[i] = 9999;
+                        griddataI[i] = NO_DATA2;
                     }
                 }
                 else
