@@ -163,7 +163,7 @@ namespace renvofen.micaps3
         public static unsafe float[] biInterpolation(float* griddata, int isiz, int jsiz, float slon, float slat, float lonInter, float latInter)
         {
             float curlo, curla;
-            int ilat, jlat;
+            int ilon, jlat;
             float[] interpgrid = new float[5328];
 
             // A source that is already 144x37 is copied straight across only when its origin and
@@ -186,23 +186,23 @@ namespace renvofen.micaps3
                 for (int j = 0; j < 37; j++)
                 {
                     curla = (float)(90.0 - j * 2.5);
-                    ilat = (int)((curlo - slon) / lonInter);
+                    ilon = (int)((curlo - slon) / lonInter);
                     jlat = (int)((curla - slat) / latInter);
                     // Points whose surrounding cell falls outside the source block are set to
                     // 999999, as are points west or east of the source's columns.
-                    if (jlat * isiz + ilat < 0 || (jlat + 1) * isiz + ilat + 1 > isiz * jsiz || curlo < slon || curlo > slon + lonInter * (isiz - 1))
+                    if (jlat * isiz + ilon < 0 || (jlat + 1) * isiz + ilon + 1 > isiz * jsiz || curlo < slon || curlo > slon + lonInter * (isiz - 1))
                     {
                         interpgrid[i + 144 * j] = 999999;
                         continue;
                     }
                     // retlon and retlat are the fractional position inside the cell, in units of
-                    // one step. Example: curlo 5.0, slon 0, step 1.0 gives ilat 5, retlon 0; a
-                    // step of 2.0 gives ilat 2, retlon 0.5.
-                    float retlon = curlo - (slon + lonInter * ilat), retlat = curla - (slat + latInter * jlat);
+                    // one step. Example: curlo 5.0, slon 0, step 1.0 gives ilon 5, retlon 0; a
+                    // step of 2.0 gives ilon 2, retlon 0.5.
+                    float retlon = curlo - (slon + lonInter * ilon), retlat = curla - (slat + latInter * jlat);
                     retlon = retlon / lonInter;
                     retlat = retlat / latInter;
-                    float vtmp1 = retlon * *(griddata + 11 + ilat + 1 + jlat * isiz) + (1 - retlon) * *(griddata + 11 + ilat + jlat * isiz),
-                        vtmp2 = retlon * *(griddata + 11 + ilat + 1 + (jlat + 1) * isiz) + (1 - retlon) * *(griddata + 11 + ilat + (jlat + 1) * isiz);
+                    float vtmp1 = retlon * *(griddata + 11 + ilon + 1 + jlat * isiz) + (1 - retlon) * *(griddata + 11 + ilon + jlat * isiz),
+                        vtmp2 = retlon * *(griddata + 11 + ilon + 1 + (jlat + 1) * isiz) + (1 - retlon) * *(griddata + 11 + ilon + (jlat + 1) * isiz);
                     // Interpolates along longitude on rows jlat and jlat+1, then blends the two
                     // rows by retlat.
                     float vtmp = retlat * vtmp2 + (1 - retlat) * vtmp1;
@@ -260,20 +260,20 @@ namespace renvofen.micaps3
             int allNum = 0;
 
             DateTime c_start = dateTimePicker4.Value;
-            string xx1, xx2;
-            xx1 = c_start.ToString("yyMMdd");
-            xx2 = comboBox6.Text;
-            string xxhh = comboBox7.Text;
+            string day, hour;
+            day = c_start.ToString("yyMMdd");
+            hour = comboBox6.Text;
+            string lead = comboBox7.Text;
             // Lead times are padded to three digits to match file extensions such as ".024".
-            if (xxhh.Length == 1) xxhh = "00" + xxhh;
-            if (xxhh.Length == 2) xxhh = "0" + xxhh;
+            if (lead.Length == 1) lead = "00" + lead;
+            if (lead.Length == 2) lead = "0" + lead;
 
             for (int k = 0; k < forCnt; k++)
             {
                 string fnGen = listBox1.Items[k].ToString();
                 // The file name is yyMMdd plus the run hour, then the lead as the extension; for
-                // example 2405012 0.024 for 1 May 2024, run 20, lead 24.
-                fnGen = fnGen + @"\" + xx1 + xx2 + "." + xxhh;
+                // example 24050120.024 for 1 May 2024, run 20, lead 24.
+                fnGen = fnGen + @"\" + day + hour + "." + lead;
                 if (File.Exists(fnGen))
                 {
                     float* mic4 = readMicaps4(fnGen);
@@ -354,19 +354,19 @@ namespace renvofen.micaps3
 
         /// <summary>
         /// Scores each model of the current group once per day from dateTimePicker1 up to
-        /// dateTimePicker2. The lead-time forecast is correlated with the .000 analysis valid insti
-        /// days later, then averaged per model.
+        /// dateTimePicker2. The lead-time forecast is correlated with the .000 analysis valid
+        /// leadHours after the run, then averaged per model.
         /// </summary>
         unsafe private void button4_Click(object sender, EventArgs e)
         {
             C_nwpCredibility.readClimate();
             TimeSpan ts3 = dateTimePicker2.Value - dateTimePicker1.Value;
-            int detady = (int)ts3.TotalDays;
-            // detady is the whole number of days between the two pickers; nothing is scored
+            int days = (int)ts3.TotalDays;
+            // days is the whole number of days between the two pickers; nothing is scored
             // without a day or a listed model.
-            if (detady < 1 || listBox1.Items.Count < 1) return;
+            if (days < 1 || listBox1.Items.Count < 1) return;
             anomean = new float[nwpPathNum[currentGroup]];
-           ano = new float[nwpPathNum[currentGroup], detady];
+           ano = new float[nwpPathNum[currentGroup], days];
             
             listBox2.Items.Clear();
             float[] gdata1, gdata2;
@@ -374,26 +374,26 @@ namespace renvofen.micaps3
             int imonth;
             DateTime saveTime;
             DateTime applyTime;
-            int insti ;//资料内插时段
-             insti = Convert.ToInt32 (comboBox3.Text);
-             // The verifying analysis is the one valid insti hours after the run. Example: run 20
+            int leadHours ;//资料内插时段
+             leadHours = Convert.ToInt32 (comboBox3.Text);
+             // The verifying analysis is the one valid leadHours after the run. Example: run 20
              // with lead 36 is checked against the analysis of 08 two days later.
             saveTime = dateTimePicker1.Value;
-            for (int j = 0; j < detady; j++)//j天数
+            for (int j = 0; j < days; j++)//j天数
             {
                 for (int i = 0; i < nwpPathNum[currentGroup]; i++)//i模式数
                 {
                     imonth = saveTime.Month - 1;
                     gdata1 = gdata2 = null;
                     string filestr;
-                    string xx1, xx2, xx3;
-                    xx1 = saveTime.ToString("yyMMdd");
-                    xx2 = comboBox2.Text.Trim ();
-                    xx3 = comboBox3.Text.Trim ();
-                    if (xx3.Length == 1) xx3 = "00" + xx3;
-                    if (xx3.Length == 2) xx3 = "0" + xx3;
+                    string day, hour, lead;
+                    day = saveTime.ToString("yyMMdd");
+                    hour = comboBox2.Text.Trim ();
+                    lead = comboBox3.Text.Trim ();
+                    if (lead.Length == 1) lead = "00" + lead;
+                    if (lead.Length == 2) lead = "0" + lead;
                     filestr = listBox1.Items[i].ToString();
-                    filestr = filestr + @"\" + xx1 + xx2 + "." + xx3;
+                    filestr = filestr + @"\" + day + hour + "." + lead;
                     // If a file is missing or unreadable, gdata1 or gdata2 stays null and the model
                     // gets no score that day.
                     if (File.Exists(filestr))
@@ -415,11 +415,11 @@ namespace renvofen.micaps3
                         if (GlobalRes.micapsLog != null)
                             GlobalRes.micapsLog.WriteLine("LOG_82_文件不存在" + filestr);
                     }
-                    applyTime = saveTime.Date.AddHours(Convert.ToInt32(xx2) + insti);
-                    xx1 = applyTime.ToString("yyMMdd");
-                    xx2 = applyTime.ToString("HH");
+                    applyTime = saveTime.Date.AddHours(Convert.ToInt32(hour) + leadHours);
+                    day = applyTime.ToString("yyMMdd");
+                    hour = applyTime.ToString("HH");
                     filestr = listBox1.Items[i].ToString();
-                    filestr = filestr + @"\" + xx1 + xx2 + ".000";
+                    filestr = filestr + @"\" + day + hour + ".000";
                     if (File.Exists(filestr))
                     {
                         float* mic4 = readMicaps4(filestr);
@@ -449,7 +449,7 @@ namespace renvofen.micaps3
             {
                 anomean[i] = 0;
                 int scored = 0;
-                for (int j = 0; j < detady; j++)
+                for (int j = 0; j < days; j++)
                 {
                     if (float.IsNaN(ano[i, j])) continue;
                     anomean [i]+= ano[i,j];
@@ -475,7 +475,7 @@ namespace renvofen.micaps3
 
         /// <summary>
         /// Anomaly correlation of forecast and analysis against monthly climate, over a fixed box.
-        /// The slon and slat arguments are overwritten, and isiz and jsiz are unused. nwprmse
+        /// The box is fixed, so slon, slat, isiz and jsiz have no effect. nwprmse
         /// returns the root mean square difference over the same points.
         /// </summary>
         unsafe private float calAnoCor(float slon, float slat, float isiz, float jsiz, 
@@ -490,15 +490,15 @@ namespace renvofen.micaps3
             int JJstart = (int)((90 - slat) / 2.5);
             int iis,jjs;
 
-            float ya1=60,ya2=150;
-            float xa1=60,xa2=20;
+            float lon1=60,lon2=150;
+            float lat1=60,lat2=20;
 
                 // The box starts at longitude 60 and latitude 60 and spans 36 columns (60 to
                 // 147.5) and 16 rows (latitude 60 down to 22.5), 576 points in all.
-                IIstart = (int)(ya1 / 2.5);
-                JJstart = (int)((90 - xa1) / 2.5);
-                iis = (int)((ya2 - ya1) / 2.5);
-                jjs = Math.Abs((int)((xa1 - xa2) / 2.5));
+                IIstart = (int)(lon1 / 2.5);
+                JJstart = (int)((90 - lat1) / 2.5);
+                iis = (int)((lon2 - lon1) / 2.5);
+                jjs = Math.Abs((int)((lat1 - lat2) / 2.5));
 
             int Nwp = 0;float aa1=0,bb1=0;
             nwprmse = 0;

@@ -60,36 +60,36 @@ namespace renvofen.micaps3
             map = map0;
             viewAreaA = viewArea;
 
-            ToolStripButton amdar_ProfileToolStripButton = new ToolStripButton();
+            ToolStripButton gridDataButton = new ToolStripButton();
             // FromFile throws if the bitmap is absent under deployPath, so both images must be
             // deployed alongside the plug-in.
-            amdar_ProfileToolStripButton.Image = System.Drawing.Image.FromFile(deployPath + "/griddata.bmp");
+            gridDataButton.Image = System.Drawing.Image.FromFile(deployPath + "/griddata.bmp");
 
-            amdar_ProfileToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            amdar_ProfileToolStripButton.ImageTransparentColor = Color.Magenta;
-            amdar_ProfileToolStripButton.Name = "amdar_ProfileToolStripButton";
-            amdar_ProfileToolStripButton.Size = new System.Drawing.Size(23, 22);
-            amdar_ProfileToolStripButton.Text = "&模式资料对比计算";
-            amdar_ProfileToolStripButton.Click += new System.EventHandler(ButtonClicked);
-            ts.Items.Add(amdar_ProfileToolStripButton);
+            gridDataButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            gridDataButton.ImageTransparentColor = Color.Magenta;
+            gridDataButton.Name = "amdar_ProfileToolStripButton";
+            gridDataButton.Size = new System.Drawing.Size(23, 22);
+            gridDataButton.Text = "&模式资料对比计算";
+            gridDataButton.Click += new System.EventHandler(ButtonClicked);
+            ts.Items.Add(gridDataButton);
 
-            ToolStripButton amdar_ProfileToolStripButton2 = new ToolStripButton();
-            amdar_ProfileToolStripButton2.Image = System.Drawing.Image.FromFile(deployPath + "/lines.bmp");
+            ToolStripButton linesButton = new ToolStripButton();
+            linesButton.Image = System.Drawing.Image.FromFile(deployPath + "/lines.bmp");
 
-            amdar_ProfileToolStripButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            amdar_ProfileToolStripButton2.ImageTransparentColor = Color.Magenta;
+            linesButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            linesButton.ImageTransparentColor = Color.Magenta;
             // Shares its Name with the first button, so a lookup by name finds whichever button
             // the host checks first.
-            amdar_ProfileToolStripButton2.Name = "amdar_ProfileToolStripButton";
-            amdar_ProfileToolStripButton2.Size = new System.Drawing.Size(23, 22);
-            amdar_ProfileToolStripButton2.Text = "&模式资料时间曲线";
-            amdar_ProfileToolStripButton2.Click += new System.EventHandler(Button2Clicked);
-            ts.Items.Add(amdar_ProfileToolStripButton2);
+            linesButton.Name = "amdar_ProfileToolStripButton";
+            linesButton.Size = new System.Drawing.Size(23, 22);
+            linesButton.Text = "&模式资料时间曲线";
+            linesButton.Click += new System.EventHandler(Button2Clicked);
+            ts.Items.Add(linesButton);
 
             UserAddedToolButtons uatb = new UserAddedToolButtons();
             uatb.RegisteredName = "RENVOFEN_MICAPS_NWPCREDIT";//声明按钮属于某个plugin
             // Both buttons are registered under the plug-in name.
-            ToolStripButton[] tsbs = { amdar_ProfileToolStripButton, amdar_ProfileToolStripButton2 };//添加各个按钮实例
+            ToolStripButton[] tsbs = { gridDataButton, linesButton };//添加各个按钮实例
 
             uatb.AddedButtons = tsbs;//添加
             userAddedTool.Add(uatb);
@@ -220,7 +220,7 @@ namespace renvofen.micaps3
         /// </summary>
         public static string[] ToStringArray(string line)
         {
-            string[] slecetedString = new string[100];
+            string[] selectedString = new string[100];
             int wordStart = -1;
             bool flagStored = false;
             int tmpI = 1;
@@ -250,7 +250,7 @@ namespace renvofen.micaps3
                     if (flagStored)
                     {
                         flagStored = false;
-                        slecetedString[tmpI] = line.Substring(wordStart, i - wordStart);
+                        selectedString[tmpI] = line.Substring(wordStart, i - wordStart);
                         tmpI = tmpI + 1;
                     }
                 }
@@ -258,11 +258,11 @@ namespace renvofen.micaps3
             // A token still open at the end of the scanned characters is saved too.
             if (flagStored)// 常规字符串started or not
             {
-                slecetedString[tmpI] = line.Substring(wordStart, maxChar - wordStart);
+                selectedString[tmpI] = line.Substring(wordStart, maxChar - wordStart);
                 tmpI = tmpI + 1;
             }
-            slecetedString[0] = Convert.ToString(tmpI - 1);
-            return slecetedString;
+            selectedString[0] = Convert.ToString(tmpI - 1);
+            return selectedString;
         }
 
         public override string TestFormatByFileName(string filename)
